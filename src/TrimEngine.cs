@@ -249,10 +249,15 @@ namespace pdfslim
             double x = 0, y = 0;
                 GetPDFPageSize(pageNo, ref x, ref y);
             SetPDFDrawSize((int)x, (int)y);
-            // This constructor wraps the native buffer without copying it, so the pixels must stay
-            // valid while the bitmap is in use. Stride must also be a multiple of 4.
-            currentPageBitmap = new Bitmap(pageWidth, pageHeight, pageStride, PixelFormat.Format24bppRgb,
-                new System.IntPtr(pixels));
+            // The pixels are copied row by row: libgdiplus reads a 24-bit bitmap that wraps outside
+            // memory as if it had 32-bit pixels.
+            currentPageBitmap = new Bitmap(pageWidth, pageHeight, PixelFormat.Format24bppRgb);
+            BitmapData data = currentPageBitmap.LockBits(new Rectangle(0, 0, pageWidth, pageHeight),
+                ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+            for (int row = 0; row < pageHeight; row++)
+                Buffer.MemoryCopy(pixels + row * pageStride, (byte*)data.Scan0 + row * data.Stride,
+                    data.Stride, pageWidth * 3);
+            currentPageBitmap.UnlockBits(data);
             // A 180° turn plus a horizontal flip is a vertical flip, so row 0 of the native buffer
             // ends up at the bottom of the image.
             currentPageBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -342,7 +347,7 @@ namespace pdfslim
             if (!documentOpened)
                 return;
             double left = 0, right = 0, top = 0, bottom = 0;
-            GetPDFPageMargin(currentPage, ref left, ref top, ref right, ref bottom);
+            GetPDFPageMargin(currentPage, ref left, ref bottom, ref right, ref top);
             currentPageMargin.Set((int)left, (int)top, (int)right, (int)bottom);
         }
         #endregion RevertMargin
