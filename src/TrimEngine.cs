@@ -127,7 +127,9 @@ namespace pdfslim
             if (documentOpened)
                 CloseDocument();
 
-            OpenPDFFile(fileName.ToCharArray());
+            // The native side reads the path up to a terminating null, which a char array lacks.
+            if (!OpenPDFFile((fileName + "\0").ToCharArray()))
+                return;
             pageCount = GetPDFPageCount();
             pageMargins = new Margin[pageCount];
             double left = 0;
@@ -233,8 +235,11 @@ namespace pdfslim
         public unsafe Bitmap GetPagePreviewBitmap(int pageNo, bool autoTrim, Margin margin)
         {
             byte* pixels;
+            double x = 0, y = 0;
             lock (typeof(Program))
             {
+                GetPDFPageSize(pageNo, ref x, ref y);
+                SetPDFDrawSize((int)x, (int)y);
                 pixels = (byte*)GetPDFPageBitmap(
                     pageNo, ref pageWidth, ref pageHeight, ref pageStride, ref pageDPI);
             }
@@ -246,9 +251,6 @@ namespace pdfslim
                 TrimPage(pixels, pageWidth, pageHeight, pageStride, pageDPI, margin);
             else
                 margin.Set(currentPageMargin);
-            double x = 0, y = 0;
-                GetPDFPageSize(pageNo, ref x, ref y);
-            SetPDFDrawSize((int)x, (int)y);
             // The pixels are copied row by row: libgdiplus reads a 24-bit bitmap that wraps outside
             // memory as if it had 32-bit pixels.
             currentPageBitmap = new Bitmap(pageWidth, pageHeight, PixelFormat.Format24bppRgb);
@@ -289,7 +291,7 @@ namespace pdfslim
         #region SaveDocument
         public void SaveDocument(string fileName)
         {
-            SavePDFFile(fileName.ToCharArray());
+            SavePDFFile((fileName + "\0").ToCharArray());
         }
         #endregion SaveDocument
 

@@ -484,8 +484,8 @@ namespace pdfslim
 		}
 
 		/// <summary>
-		/// Page numbers are 1-based. For a range, start above end yields an empty list. Non-numeric
-		/// text makes Convert.ToInt32 throw.
+		/// Page numbers are 1-based. For a range, start above end or non-numeric text yields an empty
+		/// list, and pages outside 1..PageCount are left out.
 		/// </summary>
 		private List<int> GetPageNumbers()
 		{
@@ -501,9 +501,13 @@ namespace pdfslim
 			}
 			else if (pagePool_rdo.Checked)
 			{
-				for (n = Convert.ToInt32(pageStart_txt.Text); n <= Convert.ToInt32(pageEnd_txt.Text); n++)
+				int start, end;
+				if (Int32.TryParse(pageStart_txt.Text, out start) && Int32.TryParse(pageEnd_txt.Text, out end))
 				{
-					rtnPages.Add(n);
+					for (n = Math.Max(start, 1); n <= Math.Min(end, engine.PageCount); n++)
+					{
+						rtnPages.Add(n);
+					}
 				}
 			}
 

@@ -11,7 +11,8 @@ namespace pdfslim.Tests
     /// One test a job of the trimming dialog, then the rules they rest on. boxes.pdf has four
     /// 612 x 792 pt pages, each with a black box: page 1 at x 100..300, y 200..500; page 2 at
     /// 150..400, 100..600; page 3 at 50..250, 300..700 with its own CropBox [10 20 600 780]; page
-    /// 4 at 0..200, 592..792, against the left and top edges.
+    /// 4 at 0..200, 592..792, against the left and top edges. sizes.pdf has a 612 x 792 pt page,
+    /// then a 300 x 400 pt one.
     /// </summary>
     [Collection("TrimEngine")]
     public class JobTests
@@ -143,6 +144,8 @@ namespace pdfslim.Tests
                 Assert.True(disabled);
                 Assert.False(File.Exists("none.pdf"));
             }
+            Program.trimEngine.OpenDocument(broken);
+            Assert.False(Program.trimEngine.DocumentOpened);
         }
 
         [Fact]
@@ -164,6 +167,12 @@ namespace pdfslim.Tests
             shown = Preview(form);
             Assert.Equal(Color.Black.ToArgb(), shown.GetPixel((int)(270 * sx), (int)(442 * sy)).ToArgb());
             Assert.Equal(Color.White.ToArgb(), shown.GetPixel((int)(120 * sx), (int)(442 * sy)).ToArgb());
+            Close(form);
+
+            // A page of another size is drawn at its own size.
+            form = Open("sizes.pdf");
+            Find<Button>(form, "next_btn").PerformClick();
+            Assert.Equal("ページサイズ:10.58  *  14.11 cm", Find<Label>(form, "pagesize_lbl").Text);
             Close(form);
         }
 
@@ -274,6 +283,13 @@ namespace pdfslim.Tests
             Find<TextBox>(form, "pageEnd_txt").Text = "2";
             apply(0);
             Assert.Equal("14 43 43 28", lefts());
+            // Pages past the last are left out; a box that is no number applies to none.
+            Find<TextBox>(form, "pageEnd_txt").Text = "9";
+            apply(0);
+            Assert.Equal("14 43 71 71", lefts());
+            Find<TextBox>(form, "pageStart_txt").Text = "x";
+            apply(0);
+            Assert.Equal("14 43 71 71", lefts());
             Close(form);
         }
 
