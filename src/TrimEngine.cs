@@ -217,7 +217,7 @@ namespace pdfslim
                 // 4 pages the values are 0, 25, 50 and 75; the end is signalled by CompletedTrim.
                 if (parent != null)
                     parent.Invoke(Delegate.CreateDelegate(typeof(ProgressCallback), parent, "SetProgress"),
-                        Convert.ToInt32(totalProgress * i / pageNumbers.Count));
+                        totalProgress * i / pageNumbers.Count);
             }
             if (parent != null)
                 parent.Invoke(Delegate.CreateDelegate(typeof(CompletedCallback), parent, "CompletedTrim"));
@@ -305,7 +305,7 @@ namespace pdfslim
                 // Parent must be set before this is called. With start 50, range 50 and 10 pages,
                 // it reports 50, 55, ... 95.
                 parent.Invoke(Delegate.CreateDelegate(typeof(ProgressCallback), parent, "SetProgress"),
-                    Convert.ToInt32(startProgress + progressRange * i / pageCount));
+                    startProgress + progressRange * i / pageCount);
             }
 
         }

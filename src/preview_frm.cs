@@ -342,10 +342,10 @@ namespace pdfslim
 
 		private void UpdateMarginValues()
 		{
-			left_spin.Value = Convert.ToDecimal(PixelToUnits(currentMargin.Left));
-			top_spin.Value = Convert.ToDecimal(PixelToUnits(currentMargin.Top));
-			right_spin.Value = Convert.ToDecimal(PixelToUnits(currentMargin.Right));
-			bottom_spin.Value = Convert.ToDecimal(PixelToUnits(currentMargin.Bottom));
+			left_spin.Value = PixelToUnits(currentMargin.Left);
+			top_spin.Value = PixelToUnits(currentMargin.Top);
+			right_spin.Value = PixelToUnits(currentMargin.Right);
+			bottom_spin.Value = PixelToUnits(currentMargin.Bottom);
 		}
 
 		private void SetConstrainMargin(decimal value)
